@@ -48,6 +48,7 @@ public class Timer : MonoBehaviour {
 		// The countdown ends once seconds drops below zero, and the end is handled only once.
 		if(seconds < 0 && !isTimeFinish){
 			isTimeFinish = true;
+			pause ();
 			if (textTime != null) {
 				textTime.text = isSeconds?"00":"00:00:00";
 			}
