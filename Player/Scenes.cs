@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class Scenes {
-    public const float AMPLADA_PILO = 1.5f;
+    private const float AMPLADA_PILO = 1.5f;
 
     public static void register() {
         SceneManager.AddScene(SceneManagerZenberio.GameScene, buildGame);
