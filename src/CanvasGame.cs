@@ -70,7 +70,7 @@ public class CanvasGame : MonoBehaviour {
             timer += Time.deltaTime;
             // Example: 75.2 s shows "01:15", and by then 7 penalties of 2 points have been taken,
             // at 10, 20, ... 70 s.
-            textTemps.text = Mathf.Floor(timer / 60).ToString("00") + ":" + (timer % 60).ToString("00");
+            textTemps.text = Mathf.Floor(timer / 60).ToString("00") + ":" + Mathf.Floor(timer % 60).ToString("00");
             if (timer > segons10) {
                 segons10 += 10;
                 incrementarPunts(-2);
@@ -336,7 +336,7 @@ public class CanvasGame : MonoBehaviour {
             carta = carta.parent;
             numero++;
         }
-        return isCartaDestapada(carta) && carta.GetComponent<CardMono>().numero == NUMEROS_PAL && numero == NUMEROS_PAL ? carta : null;
+        return isCartaDestapada(carta) && carta.GetComponent<CardMono>().numero == NUMEROS_PAL && carta.GetComponent<CardMono>().pal == pal && numero == NUMEROS_PAL ? carta : null;
     }
 
     public static int getNPilo(Transform pilo) {
@@ -570,14 +570,14 @@ public class CanvasGame : MonoBehaviour {
 
         if (numeroOrdenat == 1) {
             // Walks up the destination from its last card, expecting the ranks just above the
-            // moving card. The move is accepted only if this climbs to a king.
+            // moving card in its suit. The move is accepted only if this climbs to a face-up king.
             cartaOrdenada = getLastCartaPilo(nPilo);
             numeroOrdenat = nuevaCarta.numero + 1;
-            while (isCartaDestapada(cartaOrdenada) && cartaOrdenada.GetComponent<CardMono>().numero == numeroOrdenat && numeroOrdenat < NUMEROS_PAL) {
+            while (isCartaDestapada(cartaOrdenada) && cartaOrdenada.GetComponent<CardMono>().numero == numeroOrdenat && cartaOrdenada.GetComponent<CardMono>().pal == nuevaCarta.pal && numeroOrdenat < NUMEROS_PAL) {
                 cartaOrdenada = cartaOrdenada.GetComponent<CardMono>().transform.parent;
                 numeroOrdenat++;
             }
-            return cartaOrdenada.GetComponent<CardMono>().numero == NUMEROS_PAL;
+            return isCartaDestapada(cartaOrdenada) && cartaOrdenada.GetComponent<CardMono>().numero == NUMEROS_PAL && cartaOrdenada.GetComponent<CardMono>().pal == nuevaCarta.pal;
         }
         return false;
     }

@@ -124,6 +124,10 @@ public class GameTests : PlayerTest {
         arrange(1, "1#2");
         play("drag 1 0 0");
         Assert.Equal(13, column(0).Length);
+        arrange(2, new[] { "13#1" }.Concat(sequence(12, 2, 2)).ToArray());
+        arrange(3, "1#2");
+        play("drag 3 0 2");
+        Assert.Equal(13, column(2).Length);
     }
 
     [Fact]
@@ -156,5 +160,14 @@ public class GameTests : PlayerTest {
         Assert.False(g.isPiloPossible(2, g.pilonsTauler[3].GetChild(0), false, false));
         arrange(2, Enumerable.Repeat("##", 18).Concat(new[] { "6#4" }).ToArray());
         Assert.True(g.isPiloPossible(2, g.pilonsTauler[3].GetChild(0), false, false));
+        arrange(0, Enumerable.Repeat("##", 8).Concat(new[] { "13#3" }).Concat(sequence(12, 2, 4)).ToArray());
+        Assert.False(g.isPiloPossible(0, g.pilonsTauler[1].GetChild(0), false, false));
+        arrange(0, Enumerable.Repeat("##", 9).Concat(sequence(12, 2, 4)).ToArray());
+        Transform hiddenKing = g.pilonsTauler[0];
+        for (int i = 0; i < 9; i++) {
+            hiddenKing = hiddenKing.GetChild(0);
+        }
+        hiddenKing.GetComponent<CardMono>().setValues(new Card(13, 4), g.spriteCartes[51], false);
+        Assert.False(g.isPiloPossible(0, g.pilonsTauler[1].GetChild(0), false, false));
     }
 }
