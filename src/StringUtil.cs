@@ -43,7 +43,7 @@ public class StringUtil
 	public static void shuffleList(List<string> answers){
 		for (int i=0; i < answers.Count; i++) {
 			string temp = answers [i];
-			int randomIndex = rnd.Next (0, answers.Count);
+			int randomIndex = rnd.Next (i, answers.Count);
 			answers [i] = answers [randomIndex];
 			answers [randomIndex] = temp;
 		}

@@ -33,6 +33,7 @@ public class TextToSpeechZenberio : Singleton<TextToSpeechZenberio>{
 		// The engine starts only while sound is on.
 		if (isSound ()) {
 			EasyTTSUtil.Initialize (getIdioma(), "com.google.android.tts");
+			isLoad = true;
 		}
 	}
 

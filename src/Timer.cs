@@ -17,7 +17,7 @@ public class Timer : MonoBehaviour {
 	internal bool isTimeFinish;
 	internal bool isPauseTime=false;
 	string redColor = "FF7676";
-	bool changecolor=false;
+	bool changecolor=true;
 	bool isUpgradeBar=false;
 	/// <summary>
 	/// The timer starts paused; startTime resets it and lifts the pause after 0.1 s.
@@ -138,6 +138,6 @@ public class Timer : MonoBehaviour {
 	}
 	//Change progressbar background color
 	public void setBackgroundColor(Color c){
-		timeBar.GetComponentInChildren<Image>().color = c;
+		timeBar.GetComponentsInChildren<Image>()[1].color = c;
 	}
 }

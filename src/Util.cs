@@ -121,6 +121,7 @@ public class Util :  MonoBehaviour {
 			screenTexture.Apply();
 
 			byte[] dataToSave = screenTexture.EncodeToPNG();
+			Destroy(screenTexture);
 			// The file name has one-second resolution, so two shares in the same second write to
 			// the same file.
 			string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
@@ -135,7 +136,7 @@ public class Util :  MonoBehaviour {
 			intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_STREAM"), uriObject);
 			intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), txt+" "+getDownloadLink ());
 			intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), getDownloadLink ());				
-			intentObject.Call<AndroidJavaObject> ("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject> ("setType", "image/png");
 
 			AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");
@@ -157,7 +158,7 @@ public class Util :  MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	public static void screenOff(){
-		Screen.sleepTimeout = 1;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	}
 	#endregion
 

@@ -50,7 +50,7 @@ public class HelperTests : PlayerTest {
         Util.screenOn();
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
         Util.screenOff();
-        Assert.Equal(1, Screen.sleepTimeout);
+        Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
         Assert.Same(game, Util.findByNameAndObject<CanvasGame>("CanvasGame"));
         Assert.Null(Util.findByNameAndObject<CanvasGame>("TextFinish"));
         Assert.Contains("No se ha encontrado el GameObject con el nombre TextFinish", output.ToString());
@@ -102,6 +102,7 @@ public class HelperTests : PlayerTest {
         Timer timer = g.GetComponent<Timer>();
         timer.textTime = g.GetComponent<Text>();
         timer.timeBar = g.GetComponent<Image>();
+        Image background = Scenes.child(g, "Background", Vector3.zero, typeof(Image)).GetComponent<Image>();
         timer.timeSeconds = 3;
         timer.startTime();
         Assert.Equal("03", timer.textTime.text);
@@ -119,6 +120,9 @@ public class HelperTests : PlayerTest {
         Assert.Equal("00", timer.textTime.text);
         run(1f);
         Assert.Equal("00", timer.textTime.text);
+        Assert.Equal(ColorUtil.hexToColor("FF7676"), timer.timeBar.color);
+        timer.setBackgroundColor(new Color(0, 0, 1));
+        Assert.Equal(new Color(0, 0, 1), background.color);
         timer.setBarColor(new Color(1, 0, 0));
         Assert.Equal(new Color(1, 0, 0), timer.timeBar.color);
         Assert.Equal(new Color(1, 118 / 255f, 118 / 255f), ColorUtil.hexToColor("FF7676"));
