@@ -282,17 +282,17 @@ public class CanvasGame : MonoBehaviour {
         // On an empty column the card lands on the column's own position. Otherwise it lands one
         // gap below the last card.
         moureCartaEffect(carta, lastCarta, lastCarta.position + new Vector3(0, isPilo(lastCarta) ? 0 : -SEPARACIO_PILO), true);
-        incrementarMoviement();
+        incrementarMoviment();
         girarUltimaCartaPilo(nPiloInicial);
         // The move may have completed a king-to-ace run in the destination.
-        StartCoroutine(elimiarPiloComplet(nPilo));
+        StartCoroutine(eliminarPiloComplet(nPilo));
     }
 
     /// <summary>
     /// Removes a completed run from column nPilo. It adds 100 points, shows an ace of that suit in
     /// the next free imagesPiloFinal slot, and checks for the win.
     /// </summary>
-    private IEnumerator elimiarPiloComplet(int nPilo) {
+    private IEnumerator eliminarPiloComplet(int nPilo) {
         Transform piloComplet = getPiloComplet(nPilo);
         if (piloComplet != null) {
             // SetParent appends the king after the existing child. getLastCartaPilo follows only
@@ -495,9 +495,9 @@ public class CanvasGame : MonoBehaviour {
         moveEffect.updateDraggables = updateDraggables;
     }
 
-    private void girarCartaEffect(Transform cartaGirar, Sprite back) {
-        GirarEffectCarta moveEffect = cartaGirar.gameObject.AddComponent<GirarEffectCarta>();
-        moveEffect.back = back;
+    private void girarCartaEffect(Transform cartaGirar, Sprite spriteFront) {
+        GirarEffectCarta girarEffect = cartaGirar.gameObject.AddComponent<GirarEffectCarta>();
+        girarEffect.spriteFront = spriteFront;
     }
 
     public void deshabilitarDropZonePilons() {
@@ -525,7 +525,7 @@ public class CanvasGame : MonoBehaviour {
         return spriteCartes[NUMEROS_PAL * (card.pal - 1) + card.numero - 1];
     }
 
-    private void incrementarMoviement() {
+    private void incrementarMoviment() {
         textMoviments.text = (int.Parse(textMoviments.text) + 1).ToString();
     }
 

@@ -42,11 +42,11 @@ public class Card : IComparable<Card>, IEquatable<Card> {
             return false;
         }
 
-        Card objAsPart = obj as Card;
-        if (objAsPart == null) {
+        Card objAsCard = obj as Card;
+        if (objAsCard == null) {
             return false;
         } else {
-            return Equals(objAsPart);
+            return Equals(objAsCard);
         }
     }
     public bool Equals(Card other) {

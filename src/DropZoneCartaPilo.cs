@@ -15,12 +15,12 @@ public class DropZoneCartaPilo : MonoBehaviour, IDropHandler
         if (obj != null)
         {
             Draggable d = obj.GetComponent<Draggable>();
-            int piloSource = CanvasGame.getNPilo(this.transform);
-            if (canvasGame.isPiloPossible(piloSource, d.transform, false, false))
+            int piloDesti = CanvasGame.getNPilo(this.transform);
+            if (canvasGame.isPiloPossible(piloDesti, d.transform, false, false))
             {
                 // Tells the Draggable not to snap back in OnEndDrag, which runs after this drop.
                 d.changeZone = true;
-                canvasGame.collocarPiloTauler(obj.transform, piloSource);
+                canvasGame.collocarPiloTauler(obj.transform, piloDesti);
             }
         }
         // Runs whether or not the move was accepted, so the zones never stay enabled.

@@ -9,7 +9,7 @@ public class GirarEffectCarta : MonoBehaviour {
 
     bool imatgeCanviada;
     bool isFlip;
-    internal Sprite back;
+    internal Sprite spriteFront;
 
     void Start() {
         transform.rotation = Quaternion.Euler(0, 180, 0);
@@ -24,7 +24,7 @@ public class GirarEffectCarta : MonoBehaviour {
             if (!imatgeCanviada && transform.eulerAngles.y > 270) {
                 imatgeCanviada = true;
                 UnityEngine.UI.Image image = GetComponent<UnityEngine.UI.Image>();
-                image.sprite = back;
+                image.sprite = spriteFront;
                 image.color = Color.white;
             } else if (transform.eulerAngles.y < 180 || transform.eulerAngles.y > 360) {
                 isFlip = false;
