@@ -138,32 +138,25 @@ public class CanvasGame : MonoBehaviour {
             case GamePref.PALS_1:
                 for (int i = 0; i < 8; i++) {
                     for (int k = 1; k < NUMEROS_PAL + 1; k++) {
-                        Card baraja = new Card(k, 4);
-                        cartas.Add(baraja);
+                        cartas.Add(new Card(k, 4));
                     }
                 }
                 break;
             case GamePref.PALS_2:
                 for (int j = 0; j < 4; j++) {
                     for (int k = 1; k < NUMEROS_PAL + 1; k++) {
-                        Card baraja = new Card(k, 3);
-                        cartas.Add(baraja);
-                        baraja = new Card(k, 4);
-                        cartas.Add(baraja);
+                        cartas.Add(new Card(k, 3));
+                        cartas.Add(new Card(k, 4));
                     }
                 }
                 break;
             case GamePref.PALS_4:
                 for (int j = 0; j < 2; j++) {
                     for (int k = 1; k < NUMEROS_PAL + 1; k++) {
-                        Card baraja = new Card(k, 1);
-                        cartas.Add(baraja);
-                        baraja = new Card(k, 2);
-                        cartas.Add(baraja);
-                        baraja = new Card(k, 3);
-                        cartas.Add(baraja);
-                        baraja = new Card(k, 4);
-                        cartas.Add(baraja);
+                        cartas.Add(new Card(k, 1));
+                        cartas.Add(new Card(k, 2));
+                        cartas.Add(new Card(k, 3));
+                        cartas.Add(new Card(k, 4));
                     }
                 }
                 break;
@@ -181,7 +174,7 @@ public class CanvasGame : MonoBehaviour {
     private Transform crearCarta(Transform piloInicial, bool imageBack) {
         Card card = cartesBaralla[0];
         cartesBaralla.RemoveAt(0);
-        GameObject cardObj = (GameObject)Instantiate(prefabCarta, piloInicial);
+        GameObject cardObj = Instantiate(prefabCarta, piloInicial);
         CardMono cardMono = cardObj.GetComponent<CardMono>();
         cardMono.setValues(card, getSprite(card), !imageBack);
         // isCarta tests for the "Card" prefix, so it has to stay.
@@ -431,7 +424,7 @@ public class CanvasGame : MonoBehaviour {
     /// Rebuilds every Draggable from scratch after each board change.
     /// </summary>
     public void updateDraggables() {
-        Draggable[] drags = (Draggable[])GetComponentsInChildren<Draggable>();
+        Draggable[] drags = GetComponentsInChildren<Draggable>();
         foreach (Draggable drag in drags) {
             Destroy(drag);
         }
@@ -513,7 +506,7 @@ public class CanvasGame : MonoBehaviour {
     public void habilitarDropZonePilons() {
         foreach (Transform pilo in pilonsDropZone) {
             pilo.gameObject.SetActive(true);
-            Transform carta = getLastCartaPilo(getNPilo(pilo.transform));
+            Transform carta = getLastCartaPilo(getNPilo(pilo));
             pilo.position = carta.position;
         }
     }
@@ -555,7 +548,7 @@ public class CanvasGame : MonoBehaviour {
                 }
                 return isBuit ? false : nuevaCarta.numero + 1 == lastCarta.numero;
             } else {
-                return isBuit ? true : isBuit ? false : nuevaCarta.numero + 1 == lastCarta.numero;
+                return isBuit ? true : nuevaCarta.numero + 1 == lastCarta.numero;
             }
         }
 
@@ -563,8 +556,8 @@ public class CanvasGame : MonoBehaviour {
         // ace.
         int numeroOrdenat = nuevaCarta.numero;
         Transform cartaOrdenada = card;
-        while (cartaOrdenada.GetComponent<CardMono>().numero == numeroOrdenat && cartaOrdenada.transform.childCount > 0) {
-            cartaOrdenada = cartaOrdenada.GetComponent<CardMono>().transform.GetChild(0);
+        while (cartaOrdenada.GetComponent<CardMono>().numero == numeroOrdenat && cartaOrdenada.childCount > 0) {
+            cartaOrdenada = cartaOrdenada.GetChild(0);
             numeroOrdenat--;
         }
 
@@ -574,7 +567,7 @@ public class CanvasGame : MonoBehaviour {
             cartaOrdenada = getLastCartaPilo(nPilo);
             numeroOrdenat = nuevaCarta.numero + 1;
             while (isCartaDestapada(cartaOrdenada) && cartaOrdenada.GetComponent<CardMono>().numero == numeroOrdenat && cartaOrdenada.GetComponent<CardMono>().pal == nuevaCarta.pal && numeroOrdenat < NUMEROS_PAL) {
-                cartaOrdenada = cartaOrdenada.GetComponent<CardMono>().transform.parent;
+                cartaOrdenada = cartaOrdenada.parent;
                 numeroOrdenat++;
             }
             return isCartaDestapada(cartaOrdenada) && cartaOrdenada.GetComponent<CardMono>().numero == NUMEROS_PAL && cartaOrdenada.GetComponent<CardMono>().pal == nuevaCarta.pal;
