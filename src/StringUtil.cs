@@ -11,7 +11,7 @@ public class StringUtil
 	/// Only the first character is upper-cased and the rest is left as is; null or empty input
 	/// gives an empty string.
 	/// </summary>
-	public static string firtsCapital(string s){
+	public static string firstCapital(string s){
 		if (string.IsNullOrEmpty(s))
 		{
 			return string.Empty;
@@ -51,8 +51,7 @@ public class StringUtil
 
 	public static char GetLetterRandom(){
 		int num = rnd.Next(0, 26); // Zero to 25
-		char let = (char)('a' + num);
-		return let;
+		return (char)('a' + num);
 	}
 
 	public static void Shuffle<T>(IList<T> list) 
@@ -62,7 +61,7 @@ public class StringUtil
 		{
 			// k is drawn from 0 to n-1 and swapped into the last unfixed slot, which then stays
 			// fixed.
-			int k = rnd.Next(0, n) % n;
+			int k = rnd.Next(0, n);
 			n--;
 			T value = list[k];
 			list[k] = list[n];
@@ -76,7 +75,7 @@ public class StringUtil
 			Debug.LogError("text == null");
 			return string.Empty;
 		}
-		return t.text.ToString();
+		return t.text;
 	}
 
 	public static int Count(String txt, String txtToCount)

@@ -89,11 +89,11 @@ public class Timer : MonoBehaviour {
 		}
 	}
 
-	void changeColor(bool isTimeBarAmaout){
+	void changeColor(bool isTimeBarLimit){
 		//cambiar color de la barra cuando el tiempo es minimo
-		if (changecolor && isTimeBarAmaout) {
+		if (changecolor && isTimeBarLimit) {
 			changecolor = false;
-			timeBar.GetComponent<Image> ().color = ColorUtil.hexToColor (redColor);
+			timeBar.color = ColorUtil.hexToColor (redColor);
 		}
 	}
 	// Segundos para finalizar la cuenta atras

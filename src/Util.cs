@@ -48,21 +48,21 @@ public class Util :  MonoBehaviour {
 	}
 
 	// Abre la Play Store y muestra información sobre esta app.
-	public static void goToRateApp(String pakage){
+	public static void goToRateApp(String package){
 		
 		if (Platform.isAndroid()){
 			if (Application.installerName.Contains ("amazon")){
-				goToURL ("amzn://apps/android?p="+pakage);
+				goToURL ("amzn://apps/android?p="+package);
 			}else if (Application.installerName.Contains ("samsung")){
-				goToURL ("market://details?id="+pakage);
+				goToURL ("market://details?id="+package);
 			}else{
-				goToURL ("market://details?id="+pakage);
+				goToURL ("market://details?id="+package);
 			}
 		}
 		else if (Platform.isIPhone())
 		{
 			// The App Store needs the numeric app id, looked up from the package name.
-			goToURL ("itms-apps://itunes.apple.com/app/id" + IphoneId.getIphoneId (pakage));
+			goToURL ("itms-apps://itunes.apple.com/app/id" + IphoneId.getIphoneId (package));
 		}
 		else
 		{
@@ -174,7 +174,7 @@ public class Util :  MonoBehaviour {
 		}
 	}
 		
-	public static bool isAppIsntalled(string package){
+	public static bool isAppInstalled(string package){
 		
 		if (Platform.isAndroid()){
 			try{
@@ -215,7 +215,7 @@ public class Util :  MonoBehaviour {
 		// The CanvasToast prefab must carry that tag and the Toast/TextToast children.
 		if (GameObject.FindGameObjectsWithTag ("Toast").Length == 0) {
 			GameObject go = Instantiate(Resources.Load("CanvasToast") as GameObject);
-			go.transform.Find ("Toast").transform.Find ("TextToast").GetComponent<Text>().text=text;
+			go.transform.Find ("Toast").Find ("TextToast").GetComponent<Text>().text=text;
 
 			// Without mb no removal is scheduled, so the toast stays and blocks all later toasts.
 			if (mb) {

@@ -54,10 +54,10 @@ public class HelperTests : PlayerTest {
         Assert.Same(game, Util.findByNameAndObject<CanvasGame>("CanvasGame"));
         Assert.Null(Util.findByNameAndObject<CanvasGame>("TextFinish"));
         Assert.Contains("No se ha encontrado el GameObject con el nombre TextFinish", output.ToString());
-        Assert.True(Util.isAppIsntalled("com.samplestudio.patience"));
-        Assert.False(Util.isAppIsntalled("com.other.app"));
+        Assert.True(Util.isAppInstalled("com.samplestudio.patience"));
+        Assert.False(Util.isAppInstalled("com.other.app"));
         Environment.SetEnvironmentVariable("UNITY_PLATFORM", "IPhonePlayer");
-        Assert.False(Util.isAppIsntalled("com.samplestudio.patience"));
+        Assert.False(Util.isAppInstalled("com.samplestudio.patience"));
         Assert.Equal(new[] { 1, 2, 3 }, Util.addElementToArray(new[] { 1, 2 }, 3));
     }
 
@@ -79,8 +79,8 @@ public class HelperTests : PlayerTest {
 
     [Fact]
     public void stringUtilTrimsCountsAndShuffles() {
-        Assert.Equal("Hola", StringUtil.firtsCapital("hola"));
-        Assert.Equal("", StringUtil.firtsCapital(null));
+        Assert.Equal("Hola", StringUtil.firstCapital("hola"));
+        Assert.Equal("", StringUtil.firstCapital(null));
         Assert.Equal(new[] { "Hola...", "Hola", "Hola", "Hola" }, new[] { "Hola... ", "Hola..", "Hola.", "Hola" }.Select(StringUtil.deleteFinalDOT));
         Assert.Equal(2, StringUtil.Count("a#b#c", "#"));
         Assert.InRange(StringUtil.GetLetterRandom(), 'a', 'z');
