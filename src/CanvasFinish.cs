@@ -39,7 +39,7 @@ public class CanvasFinish : MonoBehaviour
 
         textNPoints.text = GamePref.getPoints().ToString();
         textNMovements.text = GamePref.getMovements().ToString();
-        textNTime.text = GamePref.getTime().ToString();
+        textNTime.text = GamePref.getTime();
 
         // Fixed on enable; with 30 stored coins and coinsToUp at 10 this is 40, however the
         // animation runs.
@@ -62,8 +62,8 @@ public class CanvasFinish : MonoBehaviour
         imagesMode[GamePref.getGameMode()].GetComponent<Animator>().enabled = true;
 
         PlayGames.reportScore(GamePref.getPoints());
-        PlayGames.unlockArchievementIncrementBy1();
-        PlayGames.unlockArchievementsFinish();
+        PlayGames.unlockAchievementIncrementBy1();
+        PlayGames.unlockAchievementsFinish();
     }
 
     private IEnumerator createCoinsEffect()
@@ -96,11 +96,11 @@ public class CanvasFinish : MonoBehaviour
 
     public void openAchivements()
     {
-        PlayGames.showArchivementsStatic();
+        PlayGames.showAchievementsStatic();
     }
     public void sharePoints()
     {
-        Util.share((Idioma.getText("compartir_punts")).Replace("#appname", Application.productName));
+        Util.share(Idioma.getText("compartir_punts").Replace("#appname", Application.productName));
     }
 
     public void buttonClickSiguiente()

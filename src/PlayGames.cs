@@ -10,7 +10,7 @@ public class PlayGames {
         PlayGamesPlatform.Instance.ReportScore(points, getLeaderboard(), (bool success) => Logs.info("reportScore " + success));
     }
 
-    public static void unlockArchievementsFinish() {
+    public static void unlockAchievementsFinish() {
         string achievement = GPSID.achievement_acabar_1_partida_1_palo_de_cartas;
         if (GamePref.getGameMode() == GamePref.PALS_2) {
             achievement = GPSID.achievement_acabar_1_partida_2_palos_de_cartas;
@@ -20,7 +20,7 @@ public class PlayGames {
         PlayGamesPlatform.Instance.UnlockAchievement(achievement, (bool success) => Logs.info("unlock " + success));
     }
 
-    public static void unlockArchievementIncrementBy1() {
+    public static void unlockAchievementIncrementBy1() {
         string achievement = null;
         if (GamePref.getGameMode() == GamePref.PALS_1) {
             achievement = GPSID.achievement_acabar_5_partidas_1_palo_de_cartas;
@@ -36,7 +36,7 @@ public class PlayGames {
         PlayGamesPlatform.Instance.ShowLeaderboardUI(getLeaderboard());
     }
 
-    public static void showArchivementsStatic() {
+    public static void showAchievementsStatic() {
         PlayGamesPlatform.Instance.ShowAchievementsUI();
     }
 
