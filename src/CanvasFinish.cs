@@ -68,7 +68,7 @@ public class CanvasFinish : MonoBehaviour
 
     private IEnumerator createCoinsEffect()
     {
-        Transform child = coinsNewCoins.transform;
+        Transform origin = coinsNewCoins.transform;
         // Coin animations start one second after the screen opens, then one coin every 0.1 s, so
         // ten coins take about 1 s.
         yield return new WaitForSeconds(1f);
@@ -76,9 +76,9 @@ public class CanvasFinish : MonoBehaviour
         for (int i = 0; i < coinsToUp; i++)
         {
             GameObject coinEffect = Instantiate(coinEffectPref);
-            coinEffect.transform.SetParent(child);
-            coinEffect.transform.localScale = child.localScale;
-            coinEffect.transform.position = child.position;
+            coinEffect.transform.SetParent(origin);
+            coinEffect.transform.localScale = origin.localScale;
+            coinEffect.transform.position = origin.position;
             CoinEffect coinEffectPar = coinEffect.GetComponent<CoinEffect>();
             coinEffectPar.endGameObject = coinsUpMeter;
             coinEffectPar.textDown = textCoins;
