@@ -72,7 +72,7 @@ public static class Host {
         } while (!isIdle() && ++frames < 100000);
     }
 
-    private static Transform card(int column, int row) {
+    public static Transform card(int column, int row) {
         Transform card = GameObject.Find("CanvasGame").GetComponent<CanvasGame>().pilonsTauler[column].GetChild(0);
         for (int i = 0; i < row; i++) {
             card = card.GetChild(0);

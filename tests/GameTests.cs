@@ -163,11 +163,7 @@ public class GameTests : PlayerTest {
         arrange(0, Enumerable.Repeat("##", 8).Concat(new[] { "13#3" }).Concat(sequence(12, 2, 4)).ToArray());
         Assert.False(g.isPiloPossible(0, g.pilonsTauler[1].GetChild(0), false, false));
         arrange(0, Enumerable.Repeat("##", 9).Concat(sequence(12, 2, 4)).ToArray());
-        Transform hiddenKing = g.pilonsTauler[0];
-        for (int i = 0; i < 9; i++) {
-            hiddenKing = hiddenKing.GetChild(0);
-        }
-        hiddenKing.GetComponent<CardMono>().setValues(new Card(13, 4), g.spriteCartes[51], false);
+        Host.card(0, 8).GetComponent<CardMono>().setValues(new Card(13, 4), g.spriteCartes[51], false);
         Assert.False(g.isPiloPossible(0, g.pilonsTauler[1].GetChild(0), false, false));
     }
 }
